@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class NextLevelButton : MonoBehaviour 
+{
+    public LoadSceneOnClick sceneLoader;
+
+    public void Awake() 
+    {
+        // Holds the current level's ID; the next one is this plus 1.
+        int nextLevel = Prefs.GetLevelID(Prefs.CurrentLevel);
+        // Greys the button when the next level is not unlocked yet.
+        if (nextLevel >= Prefs.LastUnlockedLevel && nextLevel < Prefs.LastLevel)
+        {
+            UISprite button = GetComponent<UISprite>();
+            button.color = Color.gray;
+            button.UpdateUVs(true);
+        }
+    }
+    
+    public void OnClick()
+    {
+        int nextLevel = Prefs.GetLevelID(Prefs.CurrentLevel);
+        if (nextLevel >= Prefs.LastLevel)
+        {
+            Application.LoadLevel("WorldPicker");
+        }
+        if (nextLevel >= Prefs.LastUnlockedLevel)
+        {
+            return;
+        }
+        // Next scene name is the world prefix plus ID + 1, e.g. prefix "Level" and ID 3 give
+        // "Level4".
+        Prefs.CurrentLevel = Prefs.CurrentLevelText + (nextLevel + 1);
+        sceneLoader.scene = Prefs.CurrentLevel;
+        sceneLoader.OnClick();
+    }
+}
