@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LoadSceneOnClick : MonoBehaviour
+{
+    public string scene;
+
+    public void OnClick()
+    {
+        Application.LoadLevel(scene);
+    }
+}
