@@ -13,6 +13,8 @@ public class Carrot_sensor : MonoBehaviour {
 
 	private void  OnTriggerEnter ( Collider other  ){
 		if (other.gameObject.tag == "Player") {
+			LevelManager.Instance.Carrots++;
+			Prefs.Carrots++;
 			anim.Play("carrot_dis");
 			// EndFrame runs when "carrot_dis" finishes, so the carrot stays visible until then.
 			anim.animationCompleteDelegate = EndFrame;

@@ -95,7 +95,7 @@ public class CloudMover : MonoBehaviour
     {
         UpdateClouds();
         
-        if (_visibleClouds > maxClouds)
+        if (_visibleClouds >= maxClouds)
         {
             return;
         }

@@ -42,12 +42,11 @@ public class HideFor2Digits : MonoBehaviour
 
     public IEnumerator TweenCoroutine()
     {
-        // Both targets scale to tween's own scale times tweenScale, so tween2 ends at tween's
-        // size, not its own.
+        // Each target scales to its own scale times tweenScale.
         TweenScale tweener = TweenScale.Begin(tween, tweenDuration, Vector3.Scale(tween.transform.localScale, tweenScale));
         // tween2 finishes 0.4 seconds before tween; tweenDuration must exceed 0.4 for this to be
         // positive.
-        TweenScale tweener2 = TweenScale.Begin(tween2, tweenDuration - 0.4f, Vector3.Scale(tween.transform.localScale, tweenScale));
+        TweenScale tweener2 = TweenScale.Begin(tween2, tweenDuration - 0.4f, Vector3.Scale(tween2.transform.localScale, tweenScale));
         // The Ease value is cast straight to the NGUI method, so both enums must share the same
         // numeric values.
         tweener.method = (UITweener.Method)tweenMethod;

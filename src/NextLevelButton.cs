@@ -23,6 +23,7 @@ public class NextLevelButton : MonoBehaviour
         if (nextLevel >= Prefs.LastLevel)
         {
             Application.LoadLevel("WorldPicker");
+            return;
         }
         if (nextLevel >= Prefs.LastUnlockedLevel)
         {
