@@ -2,18 +2,15 @@
 // here, so Play records the ids it is asked to play, for the host to show.
 using System.Collections.Generic;
 
-namespace Holoville.HOTween
-{
-    public static class HOTween
-    {
-        /// <summary>
-        /// Host side: the ids given to Play, in order.
-        /// </summary>
-        public static readonly List<object> played = new List<object>();
+namespace Holoville.HOTween;
 
-        public static void Play(object id)
-        {
-            played.Add(id);
-        }
+public static class HOTween
+{
+    // Host side: the ids given to Play, in order.
+    public static readonly List<object> played = new List<object>();
+
+    public static void Play(object id)
+    {
+        played.Add(id);
     }
 }

@@ -4,9 +4,7 @@ using UnityEngine;
 
 public class tk2dSprite : MonoBehaviour
 {
-    /// <summary>
-    /// Host side: the sprite's size.
-    /// </summary>
+    // Host side: the sprite's size.
     public Vector3 size;
 
     public Bounds GetBounds()
@@ -20,9 +18,7 @@ public class tk2dAnimatedSprite : tk2dSprite
     public delegate void AnimationCompleteDelegate(tk2dAnimatedSprite sprite, int clipId);
 
     public AnimationCompleteDelegate animationCompleteDelegate;
-    /// <summary>
-    /// Host side: how long a clip of this sprite plays.
-    /// </summary>
+    // Host side: how long a clip of this sprite plays.
     public float clipTime;
     string _clip;
     float _time;
@@ -33,9 +29,7 @@ public class tk2dAnimatedSprite : tk2dSprite
         _time = 0f;
     }
 
-    /// <summary>
-    /// Host side: whether that clip is playing.
-    /// </summary>
+    // Host side: whether that clip is playing.
     public bool IsPlaying(string clipName)
     {
         return _clip == clipName;
