@@ -169,7 +169,7 @@ static class Program
     static string Tiles()
     {
         return string.Join(", ", Get("Levels").transform.Cast<Transform>().Select(t => t.GetComponent<LevelTile>()).Select(tile =>
-            tile.label.text + " at " + tile.transform.localPosition + " " + tile.background.color));
+            tile.sceneName + " '" + tile.label.text + "' at " + tile.transform.localPosition + " " + tile.background.color));
     }
 
     static string Clouds()
