@@ -49,7 +49,7 @@ public class LevelTile : MonoBehaviour {
         }
         else
         {
-            if (carrotPrice > 0)
+            if (carrotPrice > 0 && Prefs.IsCarrotLevelUnlocked(sceneName))
             {
                 padlock.gameObject.SetActiveRecursively(false);
                 carrotsLabel.gameObject.SetActiveRecursively(false);

@@ -133,8 +133,10 @@ public class GameTests
     [Fact]
     public void LevelTilesOpenWhenUnlockedOrBoughtWithCarrots()
     {
+        Prefs.Carrots = 3;
         Load("World1");
         Run(0.1f);
+        Assert.True(Get("BonusTilePadlock").activeInHierarchy);
         Assert.False(Get("SecretTile").activeInHierarchy);
         LevelTile locked = Tiles()[1];
         Assert.Equal(Color.gray, locked.background.color);
