@@ -212,7 +212,7 @@ public static class Scenes
         Vector3 twice = new Vector3(2f, 2f, 1f);
         if (n == 3)
         {
-            HideForlv3 steps = screen.gameObject.AddComponent<HideForlv3>();
+            HideForLv3 steps = screen.gameObject.AddComponent<HideForLv3>();
             steps.disable = hint;
             steps.hide = new[]
             {

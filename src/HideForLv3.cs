@@ -26,7 +26,7 @@ public class DelayedScale
     public Ease tweenMethod;
 }
 
-public class HideForlv3 : MonoBehaviour
+public class HideForLv3 : MonoBehaviour
 {
     public GameObject[] disable;
     public DelayedHide[] hide;
