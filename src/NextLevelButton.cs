@@ -7,9 +7,9 @@ public class NextLevelButton : MonoBehaviour
     public void Awake() 
     {
         // Holds the current level's ID; the next one is this plus 1.
-        int nextLevel = Prefs.GetLevelID(Prefs.CurrentLevel);
+        int currentLevelId = Prefs.GetLevelID(Prefs.CurrentLevel);
         // Greys the button when the next level is not unlocked yet.
-        if (nextLevel >= Prefs.LastUnlockedLevel && nextLevel < Prefs.LastLevel)
+        if (currentLevelId >= Prefs.LastUnlockedLevel && currentLevelId < Prefs.LastLevel)
         {
             UISprite button = GetComponent<UISprite>();
             button.color = Color.gray;
@@ -19,19 +19,19 @@ public class NextLevelButton : MonoBehaviour
     
     public void OnClick()
     {
-        int nextLevel = Prefs.GetLevelID(Prefs.CurrentLevel);
-        if (nextLevel >= Prefs.LastLevel)
+        int currentLevelId = Prefs.GetLevelID(Prefs.CurrentLevel);
+        if (currentLevelId >= Prefs.LastLevel)
         {
             Application.LoadLevel("WorldPicker");
             return;
         }
-        if (nextLevel >= Prefs.LastUnlockedLevel)
+        if (currentLevelId >= Prefs.LastUnlockedLevel)
         {
             return;
         }
         // Next scene name is the world prefix plus ID + 1, e.g. prefix "Level" and ID 3 give
         // "Level4".
-        Prefs.CurrentLevel = Prefs.CurrentLevelText + (nextLevel + 1);
+        Prefs.CurrentLevel = Prefs.CurrentLevelText + (currentLevelId + 1);
         sceneLoader.scene = Prefs.CurrentLevel;
         sceneLoader.OnClick();
     }
