@@ -59,7 +59,7 @@ public class WorldPickerGUI : MonoBehaviour
         bool finished = false;
         for (int i = 0, c = worlds.Count; i < c; i++)
         {
-            Transform distanceHolder = worlds[i].tile.gameObject.transform;
+            Transform tileTransform = worlds[i].tile.gameObject.transform;
             Transform targetPosition;
             if (_rotationDirection == Direction.Right)
             {
@@ -73,13 +73,13 @@ public class WorldPickerGUI : MonoBehaviour
             }
             // Lerping from the current position with a growing factor gives an ease-out toward the
             // target.
-            distanceHolder.position = new Vector3(Mathf.Lerp(distanceHolder.position.x, targetPosition.position.x, _progress),
-                                  Mathf.Lerp(distanceHolder.position.y, targetPosition.position.y, _progress),
-                                  Mathf.Lerp(distanceHolder.position.z, targetPosition.position.z, _progress));
+            tileTransform.position = new Vector3(Mathf.Lerp(tileTransform.position.x, targetPosition.position.x, _progress),
+                                  Mathf.Lerp(tileTransform.position.y, targetPosition.position.y, _progress),
+                                  Mathf.Lerp(tileTransform.position.z, targetPosition.position.z, _progress));
             // Once progress reaches 1 every tile snaps exactly to its target.
             if (_progress >= 1f)
             {
-                distanceHolder.position = targetPosition.position;
+                tileTransform.position = targetPosition.position;
                 finished = true;
             }
         }
