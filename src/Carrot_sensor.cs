@@ -7,10 +7,6 @@ public class Carrot_sensor : MonoBehaviour {
 	
 	private tk2dAnimatedSprite anim;
 	
-	public Carrot_sensor ()
-	{
-	}
-
 	private void  OnTriggerEnter ( Collider other  ){
 		if (other.gameObject.tag == "Player") {
 			LevelManager.Instance.Carrots++;
