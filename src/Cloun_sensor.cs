@@ -8,9 +8,9 @@ public class Cloun_sensor : MonoBehaviour
 		// Matches by exact GameObject name, so renaming that object stops the trigger.
 		if (other.name == "Zaek")
 		{
-			this.anim.Play("Cloun");
+			anim.Play("Cloun");
 			// Assigning replaces any completion callback already set on this sprite.
-			this.anim.animationCompleteDelegate = new tk2dAnimatedSprite.AnimationCompleteDelegate(this.EndFrame);
+			anim.animationCompleteDelegate = EndFrame;
 		}
 	}
 
@@ -20,7 +20,7 @@ public class Cloun_sensor : MonoBehaviour
 
 	private void Start()
 	{
-		this.anim = base.GetComponent<tk2dAnimatedSprite>();
+		anim = GetComponent<tk2dAnimatedSprite>();
 	}
 
 	public PlayerControl hero;

@@ -19,7 +19,7 @@ public class EndGameMenuGUI : MonoBehaviour
         // Plays the end-game animation at double speed.
         _animation[_animation.clip.name].speed = 2f;
         
-        LevelManager.Instance.OnGameEnded += new LevelManager.Action(OnGameEnded);
+        LevelManager.Instance.OnGameEnded += OnGameEnded;
         
         winMenu.SetActiveRecursively(false);
         loseMenu.SetActiveRecursively(false);
