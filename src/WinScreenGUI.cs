@@ -34,8 +34,8 @@ public class WinScreenGUI : MonoBehaviour
         int score = Mathf.CeilToInt(_percentage * LevelManager.Instance.Score);
         int carrots = Mathf.CeilToInt(_percentage * LevelManager.Instance.Carrots);
         // Enemy counts are live tagged objects in the scene and do not animate.
-        int enemies = Mathf.CeilToInt(GameObject.FindGameObjectsWithTag("Enemy").Length);
-        int minorEnemies = Mathf.CeilToInt(GameObject.FindGameObjectsWithTag("MinorEnemy").Length);
+        int enemies = GameObject.FindGameObjectsWithTag("Enemy").Length;
+        int minorEnemies = GameObject.FindGameObjectsWithTag("MinorEnemy").Length;
 
         foreach (UILabel label in scoreLabels)
         {
